@@ -27,6 +27,9 @@ namespace PushSquares {
 			Container.BindAllInterfaces<BtnAchievsCtrl>().To<BtnAchievsCtrl>().AsSingle();
 			Container.Bind<BtnAchievsCtrl>().AsSingle();
 
+			Container.BindAllInterfaces<BtnShareCtrl>().To<BtnShareCtrl>().AsSingle();
+			Container.Bind<BtnShareCtrl>().AsSingle();
+
 			Container.Bind<MenuStateFactory>().AsSingle();
 
 			// MenuHandler

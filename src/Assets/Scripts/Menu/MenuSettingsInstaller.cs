@@ -8,6 +8,7 @@ namespace PushSquares {
 		public MenuHandler.Settings menuHandler;
 		[SerializeField]
 		private BtnSoundCtrl.Settings btnSoundCtrl;
+		public LeaderBoardSettings.Settings leaderboards;
 		public MenuStatePreInGame.Settings preInGame;
 		public MenuStateInGame.Settings inGame;
 		public MenuStateLevelComplete.Settings levelsComplete;
@@ -17,6 +18,7 @@ namespace PushSquares {
 
 			Container.BindInstance(menuHandler);
 			Container.BindInstance(btnSoundCtrl);
+			Container.BindInstance(leaderboards);
 			Container.BindInstance(preInGame);
 			Container.BindInstance(inGame);
 			Container.BindInstance(levelsComplete);
