@@ -9,10 +9,9 @@ namespace UnityEngine {
 	public class Object {
 		public virtual string name { get; set; }
 
-		public static T Instantiate<T>(T original, Transform parent) where T : Object {
-			var source = original is Component c ? c.gameObject : (GameObject)(Object)original;
-			var clone = Clone(source, parent);
-			return original is Component ? (T)(Object)clone.GetComponent(original.GetType()) : (T)(Object)clone;
+		// clones the component's GameObject with its components and children
+		public static T Instantiate<T>(T original, Transform parent) where T : Component {
+			return (T)Clone(original.gameObject, parent).GetComponent(original.GetType());
 		}
 
 		private static GameObject Clone(GameObject source, Transform parent) {
