@@ -53,7 +53,7 @@ public class Game : IDisposable {
 		menuEvents = scene.AddComponent<MenuEvents>();
 		testEvents = scene.AddComponent<GameTestEvent>();
 		Context = new SceneContext(scene.AddComponent<GameInstaller>(), menuInstaller,
-			Resources.Load<MenuSettingInstaller>("MenuSettingInstaller"), Resources.Load<GameSettingsInstaller>("GameSettingsInstaller"),
+			Resources.Load<MenuSettingsInstaller>("MenuSettingsInstaller"), Resources.Load<GameSettingsInstaller>("GameSettingsInstaller"),
 			Resources.Load<SharingSettingsInstaller>("SharingSettingsInstaller"));
 	}
 

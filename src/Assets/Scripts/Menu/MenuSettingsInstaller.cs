@@ -3,7 +3,7 @@ using Zenject;
 
 namespace PushSquares {
 
-	public class MenuSettingInstaller : ScriptableObjectInstaller {
+	public class MenuSettingsInstaller : ScriptableObjectInstaller {
 
 		public MenuHandler.Settings menuHandler;
 		[SerializeField]
