@@ -34,7 +34,7 @@ namespace PushSquares
 
         public void SetNumber(int number)
         {
-            text.text = string.Empty + number;
+            text.text = number.ToString();
         }
 
         public void SetActive(bool value)
